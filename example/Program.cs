@@ -43,22 +43,25 @@ public static class Program
 		}
 		if (words[0] == "show" && words.Length == 1)
 		{
-			Console.WriteLine("Scene " + Engine.Scene + ", time scale " + Time.timeScale + ", volume " + AudioListener.volume);
+			Console.WriteLine("Scene " + Engine.Scene + ", time scale " + Time.timeScale + ", volume " + AudioListener.volume
+				+ ", steering wheel " + RCC_Settings.Instance.useSteeringWheelForSteering + ", accelerometer " + RCC_Settings.Instance.useAccelerometerForSteering);
 			Engine.Objects.Where(g => g.transform.parent == null).ToList().ForEach(g => Show(g, ""));
 			return;
 		}
-		GameObject target = Engine.Objects.FirstOrDefault(g => g.name == words[words[0] == "show" || words[0] == "enter" || words[0] == "exit" ? 1 : 0]);
+		string name = words[words[0] == "show" || words[0] == "enter" || words[0] == "exit" ? 1 : 0];
+		GameObject target = Engine.Objects.FirstOrDefault(g => g.name == name);
 		if (target == null)
 		{
-			Console.WriteLine("No object named " + line);
+			Console.WriteLine("No object named " + name);
 			return;
 		}
 		if (words[0] == "show")
 		{
 			if (target.activeInHierarchy) Show(target, "");
 			else Console.WriteLine(target.name + " is hidden");
+			return;
 		}
-		else if (words[0] == "enter" || words[0] == "exit")
+		if (words[0] == "enter" || words[0] == "exit")
 		{
 			GameObject car = Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.CompareTag("Player"));
 			Collider trigger = target.GetComponent<Collider>();
@@ -68,7 +71,6 @@ public static class Program
 				return;
 			}
 			target.SendMessage(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", car.GetComponent<Collider>());
-			Engine.Frame();
 		}
 		else
 		{
@@ -81,8 +83,9 @@ public static class Program
 			}
 			MethodInfo method = c.GetType().GetMethod(words[1], flags);
 			method.Invoke(c, method.GetParameters().Length == 0 ? null : new object[] { int.Parse(words[2]) });
-			Engine.Frame();
 		}
+		// The frame that takes the press or the trigger, then the one that shows its result.
+		Engine.Run(2 * Engine.FrameTime);
 	}
 
 	// Prints an active object with the engine and asset components on it, then its active children.
