@@ -286,7 +286,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale = 1f, deltaTime, time;
+		public static float timeScale = 1f, deltaTime;
 	}
 
 	public static class Random
@@ -352,13 +352,19 @@ namespace UnityEngine
 
 			public void Run()
 			{
-				if (routine == null || !routine.MoveNext())
+				if (routine == null)
 				{
 					done = true;
-					if (routine == null) Call(owner, method);
-					return;
+					Call(owner, method);
 				}
-				at = clock + ((routine.Current as WaitForSeconds)?.seconds ?? 0f);
+				else if (!routine.MoveNext())
+				{
+					done = true;
+				}
+				else
+				{
+					at = clock + ((routine.Current as WaitForSeconds)?.seconds ?? 0f);
+				}
 			}
 		}
 
@@ -404,7 +410,7 @@ namespace UnityEngine
 			loading = true;
 			Scenes[name]();
 			loading = false;
-			foreach (GameObject g in Objects.Where(o => o.activeInHierarchy).ToList()) g.components.ToList().ForEach(Enable);
+			Objects.Where(g => g.transform.parent == null).ToList().ForEach(Enable);
 		}
 
 		static bool Live(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
@@ -413,11 +419,9 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
-			List<Behaviour> live = Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
-			foreach (Behaviour b in live.Where(b => !b.started))
+			List<Behaviour> live = Objects.SelectMany(g => g.components).OfType<Behaviour>().ToList();
+			foreach (Behaviour b in live.Where(b => !b.started && Live(b)))
 			{
-				if (!Live(b)) continue;
 				b.started = true;
 				Call(b, "Start");
 			}
