@@ -284,12 +284,11 @@ public class GamePlayController : MonoBehaviour
     public void GameComplete()
     {
         PrizeMoneyText.text = SelectedLevelInfo.PrizeMoney.ToString();
-        // The prize goes into TotalCoins on every call, even when the complete screen is already
-        // showing.
-        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + SelectedLevelInfo.PrizeMoney);
-        // The screen being active marks completion as handled, so unlocking runs once per showing.
+        // The screen being active marks completion as handled, so the prize and unlocking run once
+        // per showing.
         if ((gpScreensHandler.GCScreen.activeSelf == false))
         {
+            PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + SelectedLevelInfo.PrizeMoney);
             if (PlayerPrefs.GetInt("Mode") == 0)
             {
                 CareerModeLevelComplete();

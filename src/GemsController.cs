@@ -19,10 +19,10 @@ public class GemsController : MonoBehaviour {
 
     void _GemsController()
     {
-        // If the total is at or above the number of gems, none are hidden.
-        if (GemsCollected < Gems.Length)
+        // A total at or above the number of gems hides them all.
+        if (GemsCollected > 0)
         {
-            for (int i = 0; i < GemsCollected; i++)
+            for (int i = 0; i < GemsCollected && i < Gems.Length; i++)
             {
                 Gems[i].SetActive(false);
             }

@@ -18,9 +18,16 @@ public class MoveablePathController : MonoBehaviour {
         if (other.gameObject.CompareTag("Player"))
         {
             Debug.Log("Inside trgger check");
-            // The car is parented to the moving path so it rides along with it; nothing here
-            // unparents it.
+            // The car is parented to the moving path so it rides along with it until it leaves.
             gpController.CurrentVehicle.transform.SetParent(this.gameObject.transform);
+        }
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.CompareTag("Player"))
+        {
+            gpController.CurrentVehicle.transform.SetParent(null);
         }
     }
 }

@@ -96,6 +96,8 @@ public class GameplayTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedCMLevelsCount"));
 		Assert.True(Shown("LevelComplete"));
 		Assert.Equal(1, Logged("asked for the game complete ad"));
+		Do("enter Finish");
+		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
 
 		Do("GamePlayController RestartButtonPressed", "wait 1.1", "GamePlayController Ok_ObjectiveClick", "enter ParkingSpot");
 		Assert.True(Shown("Particles") && !Shown("LevelComplete"));
@@ -264,6 +266,8 @@ public class GameplayTests : GameTest
 		Assert.Equal(25f, car.GetComponent<RCC_CarControllerV3>().downForce);
 		Do("enter MovingPath");
 		Assert.Equal(Obj("MovingPath").transform, car.transform.parent);
+		Do("exit MovingPath");
+		Assert.Null(car.transform.parent);
 		Do("Signboard Hide");
 		Assert.False(Shown("Signboard"));
 		float angle = car.transform.GetChild(0).rotation.eulerAngles.x;
@@ -272,7 +276,7 @@ public class GameplayTests : GameTest
 
 		PlayerPrefs.SetInt("TotalGems", 5);
 		Play(0, 0);
-		Assert.True(System.Array.TrueForAll(Find<GemsController>().Gems, g => g.activeSelf));
+		Assert.True(System.Array.TrueForAll(Find<GemsController>().Gems, g => !g.activeSelf));
 	}
 
 	[Fact]
