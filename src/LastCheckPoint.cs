@@ -21,6 +21,8 @@ public class LastCheckPoint : MonoBehaviour {
         if (other.gameObject.CompareTag("Player"))
         {
             gpController.GrayScaleEffect(true);
+            // The collider is switched off at once so another pass does not queue a second completion.
+            gameObject.GetComponent<BoxCollider>().enabled = false;
             // Plays the transition after 0.5 s, then FinalCheckPoint follows 0.5 s later.
             Invoke("_GameOverEffect", 0.5f);
         }
@@ -29,8 +31,6 @@ public class LastCheckPoint : MonoBehaviour {
     public void FinalCheckPoint()
     {
         Invoke("GameComplete", 1.5f);
-        // The collider is switched off so another pass does not queue a second completion.
-        gameObject.GetComponent<BoxCollider>().enabled = false;
     }
 
     public void GameComplete()

@@ -30,6 +30,9 @@ public class MainMenuGarage : MonoBehaviour
         VehicleIndex = PlayerPrefs.GetInt("SelectedVehicleNum");
         totalCoinsCount = PlayerPrefs.GetInt("TotalCoins");
         TotalCoins.text = totalCoinsCount.ToString();
+        // Next and Prev follow the saved vehicle, as after a step.
+        NextBtn.SetActive(VehicleIndex < (Vehicles.Length - 1));
+        PrevBtn.SetActive(VehicleIndex > 0);
         VehicleDisplay();
 
 

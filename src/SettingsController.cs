@@ -25,8 +25,9 @@ public class SettingsController : MonoBehaviour
     {
         // The highlight colour is (231, 3, 93) on a 0–255 scale. It is divided by 255 because
         // Color takes components from 0 to 1.
-        SoundOnImage.GetComponent<Image>().color = new Color(231f/255f, 3f/255f, 93f/255f, 255f/255f);
-        SoundOFFImage.GetComponent<Image>().color = Color.black;
+        // The volume is global and outlives the scene, so the highlight follows it.
+        SoundOnImage.GetComponent<Image>().color = AudioListener.volume > 0 ? new Color(231f/255f, 3f/255f, 93f/255f, 255f/255f) : Color.black;
+        SoundOFFImage.GetComponent<Image>().color = AudioListener.volume > 0 ? Color.black : new Color(231f/255f, 3f/255f, 93f/255f, 255f/255f);
         CheckControls();
     }
 
