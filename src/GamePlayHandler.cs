@@ -21,19 +21,19 @@ public class GamePlayHandler : MonoBehaviour {
         int Unlocked_M1_LevelsCount = PlayerPrefs.GetInt("UnlockedM1LevelsCount");
         int Unlocked_M2_LevelsCount = PlayerPrefs.GetInt("UnlockedM2LevelsCount");
         int Unlocked_M3_LevelsCount = PlayerPrefs.GetInt("UnlockedM3LevelsCount");
-        int Selected_M1_Level = PlayerPrefs.GetInt("SelectedLevel");
+        int SelectedLevel = PlayerPrefs.GetInt("SelectedLevel");
        
-        Debug.Log("Selected level" + Selected_M1_Level);
+        Debug.Log("Selected level" + SelectedLevel);
         // Uses one global level index; only the first matching mode range unlocks its next level.
-        if (((Selected_M1_Level + 1) == Unlocked_M1_LevelsCount) && ((Selected_M1_Level + 1) < Total_M1_Levels))
+        if (((SelectedLevel + 1) == Unlocked_M1_LevelsCount) && ((SelectedLevel + 1) < Total_M1_Levels))
         {
             PlayerPrefs.SetInt("UnlockedM1LevelsCount",(Unlocked_M1_LevelsCount + 1));
         }
-        else if (((Selected_M1_Level + 1) == Unlocked_M2_LevelsCount) && ((Selected_M1_Level + 1) < Total_M2_Levels))
+        else if (((SelectedLevel + 1) == Unlocked_M2_LevelsCount) && ((SelectedLevel + 1) < Total_M2_Levels))
         {
             PlayerPrefs.SetInt("UnlockedM2LevelsCount", (Unlocked_M2_LevelsCount + 1));
         }
-        else if (((Selected_M1_Level + 1) == Unlocked_M3_LevelsCount) && ((Selected_M1_Level + 1) < Total_M3_Levels))
+        else if (((SelectedLevel + 1) == Unlocked_M3_LevelsCount) && ((SelectedLevel + 1) < Total_M3_Levels))
         {
             PlayerPrefs.SetInt("UnlockedM3LevelsCount", (Unlocked_M3_LevelsCount + 1));
         }
