@@ -43,8 +43,7 @@ public class LevelSelectionController : MonoBehaviour
         // Needs at least 20 buttons in the array, or this throws.
         for (int level = 0; level < TotalCareerModeLevels; level++)
         {
-            GameObject LevelButton = CMLevelButtons[level];
-            LevelSelectionButton LevelSelectButton = LevelButton.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton LevelSelectButton = CMLevelButtons[level].GetComponent<LevelSelectionButton>();
             // Levels below the unlocked count are playable. Example: count 3 unlocks buttons 0, 1
             // and 2.
             if (level < Unlocked_CM_LevelsCount)
@@ -70,8 +69,7 @@ public class LevelSelectionController : MonoBehaviour
         }
         for (int level = 0; level < TotalFuelModeLevels; level++)
         {
-            GameObject LevelButton = FMLevelButtons[level];
-            LevelSelectionButton LevelSelectButton = LevelButton.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton LevelSelectButton = FMLevelButtons[level].GetComponent<LevelSelectionButton>();
             if (level < Unlocked_FM_LevelsCount)
             {
                 LevelSelectButton.UnlockButton();
@@ -95,8 +93,7 @@ public class LevelSelectionController : MonoBehaviour
         }
         for (int level = 0; level < TotalTimeModeLevels; level++)
         {
-            GameObject LevelButton = TMLevelButtons[level];
-            LevelSelectionButton LevelSelectButton = LevelButton.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton LevelSelectButton = TMLevelButtons[level].GetComponent<LevelSelectionButton>();
             if (level < Unlocked_TM_LevelsCount)
             {
                 LevelSelectButton.UnlockButton();
@@ -120,8 +117,7 @@ public class LevelSelectionController : MonoBehaviour
         }
         for (int level = 0; level < TotalNightModeLevels; level++)
         {
-            GameObject LevelButton = NMLevelButtons[level];
-            LevelSelectionButton LevelSelectButton = LevelButton.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton LevelSelectButton = NMLevelButtons[level].GetComponent<LevelSelectionButton>();
             if (level < Unlocked_NM_LevelsCount)
             {
                 LevelSelectButton.UnlockButton();
