@@ -134,7 +134,7 @@ public class SettingsController : MonoBehaviour
     public void SoundOn()
     {
         sound.ButtonAudioSource.Play();
-        // AudioListener.volume is global, so this mutes every source in the scene, including the
+        // AudioListener.volume is global, so this unmutes every source in the scene, including the
         // click just started.
         AudioListener.volume = 1;
         SoundScreen.SetActive(false);
