@@ -7,7 +7,7 @@ public class GameplayTests : GameTest
 	static GamePlayController Gp { get { return Find<GamePlayController>(); } }
 
 	[Fact]
-	public void G1_LevelStartsWithTheSavedVehicleAtItsStartPoint()
+	public void LevelStartsWithTheSavedVehicleAtItsStartPoint()
 	{
 		PlayerPrefs.SetInt("SelectedVehicleNum", 2);
 		PlayerPrefs.SetInt("TotalGems", 7);
@@ -33,7 +33,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G2_EachModeShowsItsOwnObjects()
+	public void EachModeShowsItsOwnObjects()
 	{
 		for (int mode = 0; mode < 4; mode++)
 		{
@@ -51,7 +51,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G3_CrashSpendsAChanceAndReplacesTheCarWhichBlinks()
+	public void CrashSpendsAChanceAndReplacesTheCarWhichBlinks()
 	{
 		Play(0, 1);
 		GameObject old = Gp.CurrentVehicle;
@@ -87,7 +87,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G4_FinishParkingAndLastCheckPointCompleteTheLevel()
+	public void FinishParkingAndLastCheckPointCompleteTheLevel()
 	{
 		Play(0, 0);
 		Do("enter Finish");
@@ -141,7 +141,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G5_LeavingTheGateShowsTheGameCompleteScreen()
+	public void LeavingTheGateShowsTheGameCompleteScreen()
 	{
 		PlayerPrefs.SetInt("TotalCoins", 40);
 		Play(2, 0);
@@ -159,7 +159,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G6_PauseResumeRestartHomeAndNextLevel()
+	public void PauseResumeRestartHomeAndNextLevel()
 	{
 		Play(0, 18);
 		Do("GamePlayController PauseButtonPressed");
@@ -182,7 +182,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G7_TimerRunsOutOnce()
+	public void TimerRunsOutOnce()
 	{
 		Play(1, 0);
 		int left = Find<ModeSelection>().timer.CurrentTime;
@@ -201,7 +201,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G8_FuelBurnsIsToppedUpAndRunsOutOnce()
+	public void FuelBurnsIsToppedUpAndRunsOutOnce()
 	{
 		Play(2, 0);
 		FuelConsumption fuel = Find<ModeSelection>().Fuel;
@@ -226,7 +226,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G9_HeadlightButtonsToggleTheBeams()
+	public void HeadlightButtonsToggleTheBeams()
 	{
 		Play(3, 0);
 		RCC_CarControllerV3 car = Gp.CurrentVehicle.GetComponent<RCC_CarControllerV3>();
@@ -240,7 +240,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G10_OrbitCameraTurnsOnAndOff()
+	public void OrbitCameraTurnsOnAndOff()
 	{
 		Play(0, 0);
 		Do("GamePlayController ChangeCamToOrbit");
@@ -250,7 +250,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G11_TrackPiecesActOnTheCar()
+	public void TrackPiecesActOnTheCar()
 	{
 		PlayerPrefs.SetInt("TotalGems", 3);
 		Play(0, 0);
@@ -280,7 +280,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void G12_LevelCompleteHandlerUnlocksInTheFirstMatchingRange()
+	public void LevelCompleteHandlerUnlocksInTheFirstMatchingRange()
 	{
 		Play(0, 0);
 		PlayerPrefs.SetInt("UnlockedM1LevelsCount", 1);

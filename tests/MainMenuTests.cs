@@ -6,7 +6,7 @@ using Xunit;
 public class MainMenuTests : GameTest
 {
 	[Fact]
-	public void M1_MenuButtonsOpenAndCloseTheirPanelsWithAClick()
+	public void MenuButtonsOpenAndCloseTheirPanelsWithAClick()
 	{
 		Load("MainMenu");
 		Assert.Equal(3, Obj("SoundController").components.OfType<AudioSource>().Count());
@@ -32,7 +32,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M2_GarageStepsThroughTheVehiclesAndShowsTheirLockState()
+	public void GarageStepsThroughTheVehiclesAndShowsTheirLockState()
 	{
 		Load("MainMenu");
 		Do("MainMenuController GarageButtonPressed", "Garage Nextclick");
@@ -49,7 +49,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M3_BuyingAVehicleTakesItsPriceOnlyWhenTheCoinsSuffice()
+	public void BuyingAVehicleTakesItsPriceOnlyWhenTheCoinsSuffice()
 	{
 		PlayerPrefs.SetInt("TotalCoins", 600);
 		Load("MainMenu");
@@ -87,7 +87,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M4_ChosenVehicleIsSavedAndShownFirstNextTime()
+	public void ChosenVehicleIsSavedAndShownFirstNextTime()
 	{
 		Load("MainMenu");
 		Do("MainMenuController GarageButtonPressed", "Garage Nextclick", "Garage PlayClick");
@@ -100,7 +100,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_ModesUnlockWithGemsAtStart()
+	public void ModesUnlockWithGemsAtStart()
 	{
 		PlayerPrefs.SetInt("TotalGems", 15);
 		Load("MainMenu");
@@ -114,7 +114,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M6_LevelButtonsFollowTheUnlockedCountsAndStartTheChosenLevel()
+	public void LevelButtonsFollowTheUnlockedCountsAndStartTheChosenLevel()
 	{
 		PlayerPrefs.SetInt("UnlockedTMLevelsCount", 3);
 		Load("MainMenu");
@@ -131,7 +131,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M7_SettingsSetTheControlsAndSoundAndKeepTheControlsHighlighted()
+	public void SettingsSetTheControlsAndSoundAndKeepTheControlsHighlighted()
 	{
 		Color highlight = new Color(231f / 255f, 3f / 255f, 93f / 255f, 1f);
 		Load("MainMenu");
@@ -165,7 +165,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_RateUsAndMoreAppsOpenTheStorePages()
+	public void RateUsAndMoreAppsOpenTheStorePages()
 	{
 		Load("MainMenu");
 		Do("MainMenuController RateUsButtonPressed", "MainMenuController MoreAppsButtonPressed");
